@@ -80,8 +80,7 @@ namespace ADO_PLUS_DEMO
         }
 
         /// <summary>
-        /// Runs on every activation, so the query reloads and the values pane keeps growing each
-        /// time the window regains focus.
+        /// Runs on every activation, so the query reloads each time the window regains focus.
         /// </summary>
         public void ADOPLUSDEMO_Activated(object sender, EventArgs e)
         {
@@ -99,11 +98,11 @@ namespace ADO_PLUS_DEMO
             string stringCopy = "SELECT * FROM (CUSTOMERS INNER JOIN ORDERS ON CUSTOMERS.ID = ORDERS.CUSTOMERID) ";
             stringCopy += "INNER JOIN ORDERDETAILS ON ORDERS.ID = ORDERDETAILS.ORDERID";
             _DataSet = new DataSet();
-            // The database file is looked up in the process's current directory, not the
-            // executable's folder, so starting the program from elsewhere makes Fill throw.
-            _OleDbDataAdapter = new OleDbDataAdapter(stringCopy, "Provider=Microsoft.Jet.OLEDB.4.0;Data Source=" + Environment.CurrentDirectory + "\\Sample.mdb");
+            // The database file is looked up in the executable's folder, where the build puts it.
+            _OleDbDataAdapter = new OleDbDataAdapter(stringCopy, "Provider=Microsoft.Jet.OLEDB.4.0;Data Source=" + AppDomain.CurrentDomain.BaseDirectory + "\\Sample.mdb");
             try
             {
+                TextBox2.Text = "";
                 TextBox1.Text = "Original SQL Statement (from Connected ADODataSetCommand Object): " + stringCopy + "\r\n\r\n";
                 // Fill opens and closes the connection itself and creates a single table with this
                 // name, so Tables[0] below is that table.
@@ -119,16 +118,13 @@ namespace ADO_PLUS_DEMO
                         TextBox1.Text = TextBox1.Text + "Column Name = " + column.ColumnName + "\r\n";
                     }
                 }
-                // The values pane stays hidden until the query has produced a table; errors are
-                // still written into it, but it stays hidden if the failure happens before this
-                // line.
+                // The values pane stays hidden until the query has produced a table or failed.
                 TextBox2.Visible = true;
-                foreach (DataRow row in _DataSet.Tables[0].Rows)
+                foreach (DataRow row in _DataSet.Tables[0].Select("", "[Customers.ID], [Orders.ID]"))
                 {
-                    // The join returns one row per order line, grouped consecutively only if the
-                    // provider returns them so; the header prints whenever the id differs from the
-                    // previous row, so a customer whose rows are not adjacent appears more than
-                    // once.
+                    // The join returns one row per order line in the provider's order; sorted by
+                    // customer and order, the header prints whenever the id differs from the
+                    // previous row, so each customer and each order is headed once.
                     if (StringType.StrCmp(row["Customers.Id"].ToString(), lastCustomerId, false) != 0)
                     {
                         // Joined tables share the column name ID, so the loaded table qualifies
@@ -166,6 +162,7 @@ namespace ADO_PLUS_DEMO
                 // Any failure, including a missing file or column, replaces the values pane text
                 // with the exception details.
                 TextBox2.Text = exception.ToString();
+                TextBox2.Visible = true;
                 ProjectData.ClearProjectError();
             }
         }
