@@ -149,7 +149,7 @@ namespace ADO_PLUS_DEMO
                     // The value is converted to text first, then formatted with the current
                     // culture's currency symbol and default digits, so 12.5 shows as e.g. $12.50
                     // under an en-US culture.
-                    total = "Total: " + Strings.FormatCurrency(row["Total Price"].ToString(), -1, TriState.UseDefault, TriState.UseDefault, TriState.UseDefault) + "\r\n\r\n";
+                    total = "Total: " + Strings.FormatCurrency(row["Total Price"].ToString()) + "\r\n\r\n";
                     TextBox2.Text += product + quantity + total;
                 }
                 _DataSet.Dispose();
