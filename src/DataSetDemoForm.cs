@@ -158,10 +158,9 @@ namespace ADO_PLUS_DEMO
             catch (Exception ex)
             {
                 ProjectData.SetProjectError(ex);
-                Exception exception = ex;
                 // Any failure, including a missing file or column, replaces the values pane text
                 // with the exception details.
-                TextBox2.Text = exception.ToString();
+                TextBox2.Text = ex.ToString();
                 TextBox2.Visible = true;
                 ProjectData.ClearProjectError();
             }
