@@ -95,15 +95,15 @@ namespace ADO_PLUS_DEMO
             string product;
             string quantity;
             string total;
-            string stringCopy = "SELECT * FROM (CUSTOMERS INNER JOIN ORDERS ON CUSTOMERS.ID = ORDERS.CUSTOMERID) ";
-            stringCopy += "INNER JOIN ORDERDETAILS ON ORDERS.ID = ORDERDETAILS.ORDERID";
+            string sql = "SELECT * FROM (CUSTOMERS INNER JOIN ORDERS ON CUSTOMERS.ID = ORDERS.CUSTOMERID) ";
+            sql += "INNER JOIN ORDERDETAILS ON ORDERS.ID = ORDERDETAILS.ORDERID";
             _DataSet = new DataSet();
             // The database file is looked up in the executable's folder, where the build puts it.
-            _OleDbDataAdapter = new OleDbDataAdapter(stringCopy, "Provider=Microsoft.Jet.OLEDB.4.0;Data Source=" + AppDomain.CurrentDomain.BaseDirectory + "\\Sample.mdb");
+            _OleDbDataAdapter = new OleDbDataAdapter(sql, "Provider=Microsoft.Jet.OLEDB.4.0;Data Source=" + AppDomain.CurrentDomain.BaseDirectory + "\\Sample.mdb");
             try
             {
                 TextBox2.Text = "";
-                TextBox1.Text = "Original SQL Statement (from Connected ADODataSetCommand Object): " + stringCopy + "\r\n\r\n";
+                TextBox1.Text = "Original SQL Statement (from Connected ADODataSetCommand Object): " + sql + "\r\n\r\n";
                 // Fill opens and closes the connection itself and creates a single table with this
                 // name, so Tables[0] below is that table.
                 _OleDbDataAdapter.Fill(_DataSet, "Customers and Orders");
