@@ -242,7 +242,7 @@ namespace ADO_PLUS_DEMO
             this.TextBox1.Text = "";
             this.AutoScaleBaseSize = new Size(5, 13);
             this.ClientSize = new Size(656, 365);
-            this.Controls.AddRange(new Control[4]
+            this.Controls.AddRange(new Control[]
             {
         this.Label2,
         this.Label1,
